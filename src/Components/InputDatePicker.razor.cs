@@ -68,6 +68,7 @@ namespace torrorex.ComponentLibrary.Components
             // A null Tabindex leaves the attribute out, so the browser's normal tab order applies.
             builder.AddAttribute(10, "tabindex", Tabindex);
             builder.AddAttribute(11, "disabled", Disabled);
+            builder.AddAttribute(26, "required", Required);
             builder.AddAttribute(12, CssScope);
             builder.CloseElement();
 

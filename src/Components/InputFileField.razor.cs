@@ -60,11 +60,14 @@ namespace torrorex.ComponentLibrary.Components
         private int _countHover;
         private string _uploadIcon;
         private string _uploadStatusClass;
+        private string _uploadText;
+        private string _specificText;
+        private bool _disabled;
 
         protected override async Task OnInitializedAsync()
         {
             await base.OnInitializedAsync();
-            _fileTypes = string.Join(", ", AllowedFileTypes);
+            _fileTypes = string.Join(", ", AllowedFileTypes ?? new List<string>());
             SetUploadStatusOnInitialize();
         }
 
@@ -97,7 +100,7 @@ namespace torrorex.ComponentLibrary.Components
                     return;
                 }
                 bool isAllowedFileType = false;
-                foreach (var fileType in AllowedFileTypes)
+                foreach (var fileType in AllowedFileTypes ?? new List<string>())
                 {
                     var allowedType = fileType.Split("/")[0];
                     var allowedSubtype = fileType.Split("/")[1];
@@ -151,18 +154,18 @@ namespace torrorex.ComponentLibrary.Components
         }
 
         /// <summary>
-        /// Sets parameters from inside the component, so the next render of the parent can
-        /// overwrite them with its own values.
+        /// Keeps the shown state in fields, so the next render of the parent does not overwrite it with
+        /// its own parameter values.
         /// </summary>
         private void SetStatus(UploadStatus filesUploadStatus, bool disabled = false, string uploadIcon = "",
             string uploadStatusClass = "", string text = "", string specificText = "")
         {
             FilesUploadStatus = filesUploadStatus;
-            Disabled = disabled;
+            _disabled = disabled;
             _uploadIcon = uploadIcon;
             _uploadStatusClass = uploadStatusClass;
-            UploadText = text;
-            SpecificText = specificText;
+            _uploadText = text;
+            _specificText = specificText;
             // Not awaited, so the parent callback runs without this method waiting for it.
             FilesUploadStatusChanged.InvokeAsync(filesUploadStatus);
         }
@@ -217,7 +220,7 @@ namespace torrorex.ComponentLibrary.Components
             builder.AddComponentParameter(10, "autofocus", AutoFocus);
             builder.AddComponentParameter(11, "tabindex", Tabindex);
             builder.AddComponentParameter(12, "required", Required);
-            builder.AddComponentParameter(13, "disabled", Disabled);
+            builder.AddComponentParameter(13, "disabled", Disabled || _disabled);
             // The browser uses accept only to pre-filter the file picker; UploadFiles checks the
             // types again.
             builder.AddComponentParameter(14, "accept", _fileTypes);
@@ -227,6 +230,8 @@ namespace torrorex.ComponentLibrary.Components
             // highlight.
             builder.AddComponentParameter(17, "ondragenter", EventCallback.Factory.Create<DragEventArgs>(this, HandleDragEnter));
             builder.AddComponentParameter(18, "ondragleave", EventCallback.Factory.Create<DragEventArgs>(this, HandleDragLeave));
+            // A drop ends the drag without a dragleave, so it counts as one.
+            builder.AddComponentParameter(42, "ondrop", EventCallback.Factory.Create<DragEventArgs>(this, HandleDragLeave));
             builder.CloseComponent();
 
             builder.AddMarkupContent(19, "\n        ");
@@ -243,13 +248,13 @@ namespace torrorex.ComponentLibrary.Components
             builder.OpenElement(28, "span");
             builder.AddAttribute(29, "class", "dropArea-text mb01e");
             builder.AddAttribute(30, CssScope);
-            builder.AddContent(31, UploadText);
+            builder.AddContent(31, _uploadText);
             builder.CloseElement();
             builder.AddMarkupContent(32, "\n            ");
             builder.OpenElement(33, "span");
-            builder.AddAttribute(34, "class", "dropArea-specifictext " + (string.IsNullOrEmpty(SpecificText) ? "hidden" : ""));
+            builder.AddAttribute(34, "class", "dropArea-specifictext " + (string.IsNullOrEmpty(_specificText) ? "hidden" : ""));
             builder.AddAttribute(35, CssScope);
-            builder.AddContent(36, SpecificText);
+            builder.AddContent(36, _specificText);
             builder.CloseElement();
             builder.CloseElement();
 

@@ -39,6 +39,8 @@ namespace torrorex.ComponentLibrary.Tests
             var cut = RenderField();
 
             cut.FindComponent<InputFile>().UploadFiles(File("foto.webp", "image/webp"), File("brief.pdf", "application/pdf"));
+            // The bound parent renders again and passes its own texts once more.
+            cut.Render(p => p.Add(c => c.UploadText, null));
 
             Assert.Equal(new[] { "foto.webp", "brief.pdf" }, _handedOn.Select(f => f.Name));
             Assert.Equal(UploadStatus.Succsess, _statuses.Last());
@@ -66,6 +68,16 @@ namespace torrorex.ComponentLibrary.Tests
         }
 
         [Fact]
+        public void WithoutAllowedFileTypesEveryFileIsRejected()
+        {
+            var cut = Render<InputFileField>(p => p.Add(c => c.MaxFiles, 1).Add(c => c.MaxFileSize, 10));
+
+            cut.FindComponent<InputFile>().UploadFiles(File("foto.png", "image/png"));
+
+            Assert.Equal("Falscher Dateityp!", cut.Find(".dropArea-text").TextContent);
+        }
+
+        [Fact]
         public void StartingStatusUsesParentTextsOverDefaults()
         {
             var idle = RenderField().Find(".dropArea");
@@ -78,7 +90,7 @@ namespace torrorex.ComponentLibrary.Tests
         }
 
         [Fact]
-        public void DragHighlightStaysUntilThePointerHasReallyLeft()
+        public void DragHighlightStaysUntilThePointerHasReallyLeftOrDropped()
         {
             var cut = RenderField();
 
@@ -88,6 +100,10 @@ namespace torrorex.ComponentLibrary.Tests
             Assert.Contains("drag-enter", cut.Find(".dropArea").ClassList);
 
             cut.Find("input").DragLeave();
+            Assert.DoesNotContain("drag-enter", cut.Find(".dropArea").ClassList);
+
+            cut.Find("input").DragEnter();
+            cut.Find("input").Drop();
             Assert.DoesNotContain("drag-enter", cut.Find(".dropArea").ClassList);
         }
     }
