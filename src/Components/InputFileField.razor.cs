@@ -154,8 +154,8 @@ namespace torrorex.ComponentLibrary.Components
         }
 
         /// <summary>
-        /// Keeps the shown state in fields, so the next render of the parent does not overwrite it with
-        /// its own parameter values.
+        /// Keeps the shown state in fields, so the next render of the parent does not overwrite
+        /// it with its own parameter values.
         /// </summary>
         private void SetStatus(UploadStatus filesUploadStatus, bool disabled = false, string uploadIcon = "",
             string uploadStatusClass = "", string text = "", string specificText = "")
